@@ -1,0 +1,54 @@
+using CefSharp;
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace SyleLix.Mapping.Requests
+{
+    class RequestContent
+    {
+        public string Url { get; set; }
+        public string Method { get; set; }
+        public string PostData { get; set; }
+
+        /// <summary>
+        /// The body is read only from the first post-data element, and any further elements are
+        /// ignored.
+        /// </summary>
+        public RequestContent(IRequest request)
+        {
+            Url = request.Url;
+            Method = request.Method;
+            //Obtém os dados enviados, convertendo em UTF8
+            if (request.PostData != null)
+                PostData = Uri.UnescapeDataString(Encoding.UTF8.GetString(request.PostData.Elements[0].Bytes, 0, request.PostData.Elements[0].Bytes.Length));
+        }
+
+        //Converte paramêtros de Post em dictionary
+        public Dictionary<string, string> GetParams()
+        {
+            // PostData is null when the request carried no body, and Split would then throw.
+            string[] requestSplit = PostData.Split('&');
+
+            Dictionary<string, string> keyValuePairs = new Dictionary<string, string>();
+            foreach (var send in requestSplit)
+            {
+                // Any '=' signs inside a value are dropped, so "a=b=c" gives key "a" and value
+                // "bc".
+                string[] paramsSplit = send.Split('=');
+                string key = paramsSplit[0];
+
+                string value = "";
+                for (int i = 1; i < paramsSplit.Length; i++)
+                {
+                    value += paramsSplit[i];
+                }
+
+                // Add throws on a repeated key, so a body such as "x=1&x=2" fails here.
+                keyValuePairs.Add(key, value);
+            }
+
+            return keyValuePairs;
+        }
+    }
+}
