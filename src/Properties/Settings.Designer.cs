@@ -12,5 +12,14 @@ namespace SyleLix.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:5080/")]
+        public string UrlApi {
+            get {
+                return ((string)(this["UrlApi"]));
+            }
+        }
     }
 }

@@ -1,0 +1,12 @@
+namespace Aderencia.Mapping
+{
+    class BreaksOPE { }
+
+    class ToleranceTime { }
+
+    class Panic { }
+
+    class Scales { }
+
+    class LogPauses { }
+}
