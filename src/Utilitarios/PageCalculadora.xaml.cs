@@ -19,7 +19,7 @@ namespace SyleLix.Utilitarios
             txtSubconta.Text = "";
         }
 
-        private string LastOper;
+        private string LastOper = "";
         private bool EraseDisplay
         {
             get { return _erasediplay; }
@@ -40,7 +40,7 @@ namespace SyleLix.Utilitarios
             }
             set { _last_val = value; }
         }
-        private string _display;
+        private string _display = string.Empty;
         private string _last_val;
         private bool _erasediplay;
 
@@ -218,12 +218,11 @@ namespace SyleLix.Utilitarios
                         }
                         else
                         {
+                            CalcResults();
                             LastOper = s;
                             LastValue = Display;
                             EraseDisplay = true;
                         }
-                        // Unlike the other binary operators, "+" does not call CalcResults first,
-                        // so a pending operation is dropped: 2*3+ keeps LastValue at 3, not 6.
                         break;
                     case "=":
                         // Pressing "=" twice does nothing; the result is not repeated with the
@@ -320,20 +319,12 @@ namespace SyleLix.Utilitarios
         }
 
         /// <summary>
-        /// The exception is caught and logged here, so an infinite or NaN result still reaches the
-        /// display.
+        /// Throws on an infinite or NaN result, so Calc gives 0 and shows its message instead.
         /// </summary>
         private void CheckResult(double d)
         {
-            try
-            {
-                if (double.IsNegativeInfinity(d) || double.IsPositiveInfinity(d) || double.IsNaN(d))
-                    throw new Exception("Valor Ilegal");
-            }
-            catch (Exception ex)
-            {
-                LogSSO.LogRegister(ex, false);
-            }
+            if (double.IsNegativeInfinity(d) || double.IsPositiveInfinity(d) || double.IsNaN(d))
+                throw new Exception("Valor Ilegal");
         }
         /// <summary>
         /// Every keystroke is marked handled; any non-digit character is passed to

@@ -33,9 +33,7 @@ namespace SyleLix.Mapping.Requests
             Dictionary<string, string> keyValuePairs = new Dictionary<string, string>();
             foreach (var send in requestSplit)
             {
-                // Any '=' signs inside a value are dropped, so "a=b=c" gives key "a" and value
-                // "bc".
-                string[] paramsSplit = send.Split('=');
+                string[] paramsSplit = send.Split(new[] { '=' }, 2);
                 string key = paramsSplit[0];
 
                 string value = "";
