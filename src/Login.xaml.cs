@@ -54,6 +54,7 @@ namespace SyleLix
         public Login()
         {
             LoginComum();
+            Block();
 
             string[] msg = Environment.GetCommandLineArgs();
             Support.Config config = new Support.Config("00000000-0000-0000-0000-000000000000");

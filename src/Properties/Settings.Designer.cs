@@ -21,5 +21,14 @@ namespace SyleLix.Properties {
                 return ((string)(this["UrlApi"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("10")]
+        public int TempoOcioso {
+            get {
+                return ((int)(this["TempoOcioso"]));
+            }
+        }
     }
 }
