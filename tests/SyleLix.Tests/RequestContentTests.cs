@@ -21,13 +21,14 @@ namespace SyleLix.Tests
         [Fact]
         public void ReadsTheRequestAndSplitsEachPairAtItsFirstEquals()
         {
-            RequestContent content = new RequestContent(new Request { Url = "http://localhost/rh/login", Method = "POST", Bytes = Encoding.UTF8.GetBytes("a=1&b=x%3Dy%3D") });
+            RequestContent content = new RequestContent(new Request { Url = "http://localhost/rh/login", Method = "POST", Bytes = Encoding.UTF8.GetBytes("a=1&b=x%3Dy%3D&c=r%26d") });
 
             Assert.Equal("http://localhost/rh/login", content.Url);
             Assert.Equal("POST", content.Method);
             Dictionary<string, string> parametros = content.GetParams();
             Assert.Equal("1", parametros["a"]);
             Assert.Equal("x=y=", parametros["b"]);
+            Assert.Equal("r&d", parametros["c"]);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace SyleLix.Mapping.Requests
             Method = request.Method;
             //Obtém os dados enviados, convertendo em UTF8
             if (request.PostData != null)
-                PostData = Uri.UnescapeDataString(Encoding.UTF8.GetString(request.PostData.Elements[0].Bytes, 0, request.PostData.Elements[0].Bytes.Length));
+                PostData = Encoding.UTF8.GetString(request.PostData.Elements[0].Bytes, 0, request.PostData.Elements[0].Bytes.Length);
         }
 
         //Converte paramêtros de Post em dictionary
@@ -34,16 +34,16 @@ namespace SyleLix.Mapping.Requests
             foreach (var send in requestSplit)
             {
                 string[] paramsSplit = send.Split(new[] { '=' }, 2);
-                string key = paramsSplit[0];
+                string key = Uri.UnescapeDataString(paramsSplit[0]);
 
                 string value = "";
                 for (int i = 1; i < paramsSplit.Length; i++)
                 {
-                    value += paramsSplit[i];
+                    value += Uri.UnescapeDataString(paramsSplit[i]);
                 }
 
-                // Add throws on a repeated key, so a body such as "x=1&x=2" fails here.
-                keyValuePairs.Add(key, value);
+                // A repeated key, as in "x=1&x=2", keeps its last value.
+                keyValuePairs[key] = value;
             }
 
             return keyValuePairs;
