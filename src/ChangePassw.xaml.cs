@@ -55,14 +55,28 @@ namespace SyleLix
 
         private async Task Sucesso(string passw)
         {
+            bool resposta = false;
+            try
+            {
+                resposta = await new AcessDAO().UpdatePassw(new Acess() { Passw = Cryptography.Encrypt(passw), ID = Variaveis.UserInfos.ID });
+            }
+            catch (Exception ex)
+            {
+                LogSSO.LogRegister(ex, false);
+            }
+            if (!resposta)
+            {
+                lblMensagem.Content = "Não foi possível alterar a senha";
+                Erro();
+                return;
+            }
+
             lblMensagem.Content = "Sucesso ao alterar senha";
             lblMensagem.Foreground = Brushes.DarkGreen;
             lblMensagem.Visibility = Visibility.Visible;
             mdKey1.Foreground = Brushes.DarkGreen;
             mdKey2.Foreground = Brushes.DarkGreen;
 
-
-            bool resposta = await new AcessDAO().UpdatePassw(new Acess() { Passw = Cryptography.Encrypt(passw), ID = Variaveis.UserInfos.ID });
             await Task.Delay(3000);
             this.Close();
         }
