@@ -40,7 +40,8 @@ namespace SyleLix
             }
             catch (Exception ex)
             {
-                LogSSO.LogMonitoring(ex.ToString());
+                GridLoad.Visibility = Visibility.Hidden;
+                LogSSO.LogRegister(ex, true);
             }
         }
 
@@ -113,7 +114,16 @@ namespace SyleLix
 
             string caminhoLockId = diretorioPai + @"\LockID\LockID.exe";
 
-            Process.Start(caminhoLockId, "ConnectHome");
+            try
+            {
+                Process.Start(caminhoLockId, "ConnectHome");
+            }
+            catch (Exception ex)
+            {
+                GridLoad.Visibility = Visibility.Hidden;
+                LogSSO.LogRegister(ex, true);
+                return;
+            }
 
             Task<bool> ok = ComunicacaoPipe.ReceptorPipe();
             await ok;
@@ -367,7 +377,8 @@ namespace SyleLix
             }
             catch (Exception ex)
             {
-                LogSSO.LogRegister(ex, false);
+                GridLoad.Visibility = Visibility.Hidden;
+                LogSSO.LogRegister(ex, true);
             }
         }
 
