@@ -1,5 +1,6 @@
 using SyleLix.Support;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -161,14 +162,23 @@ namespace SyleLix.Utilitarios
                 switch (s)
                 {
                     // Sign change works on LastValue, so Display is copied there first; the result
-                    // is kept as LastValue and LastOper is cleared so "=" does not repeat it.
+                    // is kept as LastValue and LastOper is cleared so "=" does not repeat it. While
+                    // the second operand is typed, the pending operation keeps its operator and
+                    // first operand, so "=" applies it to the negated number.
                     case "+/-":
+                        string operPendente = EraseDisplay ? "" : LastOper, valorPendente = _last_val;
                         LastOper = s;
                         LastValue = Display;
                         CalcResults();
                         LastValue = Display;
                         EraseDisplay = true;
                         LastOper = "";
+                        if (operPendente != "")
+                        {
+                            LastOper = operPendente;
+                            LastValue = valorPendente;
+                            EraseDisplay = false;
+                        }
                         break;
                     case "/":
                         // When an operator follows another operator with no digits between, only
@@ -266,7 +276,7 @@ namespace SyleLix.Utilitarios
             {
                 if (LastOper == "") return;
                 double d = Calc(LastOper);
-                Display = d.ToString();
+                Display = d.ToString(CultureInfo.InvariantCulture);
                 UpdateDisplay();
             }
             catch (Exception ex)
@@ -286,27 +296,27 @@ namespace SyleLix.Utilitarios
                 switch (LastOper)
                 {
                     case "/":
-                        d = Convert.ToDouble(LastValue) / Convert.ToDouble(Display);
+                        d = Convert.ToDouble(LastValue, CultureInfo.InvariantCulture) / Convert.ToDouble(Display, CultureInfo.InvariantCulture);
                         CheckResult(d);
                         break;
                     case "+":
-                        d = Convert.ToDouble(LastValue) + Convert.ToDouble(Display);
+                        d = Convert.ToDouble(LastValue, CultureInfo.InvariantCulture) + Convert.ToDouble(Display, CultureInfo.InvariantCulture);
                         CheckResult(d);
                         break;
                     case "*":
-                        d = Convert.ToDouble(LastValue) * Convert.ToDouble(Display);
+                        d = Convert.ToDouble(LastValue, CultureInfo.InvariantCulture) * Convert.ToDouble(Display, CultureInfo.InvariantCulture);
                         CheckResult(d);
                         break;
                     case "%":
-                        d = (Convert.ToDouble(LastValue) * Convert.ToDouble(Display)) / 100;
+                        d = (Convert.ToDouble(LastValue, CultureInfo.InvariantCulture) * Convert.ToDouble(Display, CultureInfo.InvariantCulture)) / 100;
                         CheckResult(d);
                         break;
                     case "-":
-                        d = Convert.ToDouble(LastValue) - Convert.ToDouble(Display);
+                        d = Convert.ToDouble(LastValue, CultureInfo.InvariantCulture) - Convert.ToDouble(Display, CultureInfo.InvariantCulture);
                         CheckResult(d);
                         break;
                     case "+/-":
-                        d = Convert.ToDouble(LastValue) * (-1);
+                        d = Convert.ToDouble(LastValue, CultureInfo.InvariantCulture) * (-1);
                         break;
                 }
             }
