@@ -50,6 +50,9 @@ namespace SyleLix.Utilitarios
         /// canvas was last pressed, because both canvases share it.
         /// </summary>
         Point currentPoint = new Point();
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public PagePaint()
         {
             InitializeComponent();
@@ -197,27 +200,30 @@ namespace SyleLix.Utilitarios
                 }
                 else
                 {
-                    // The primary screen size from SystemParameters is in device-independent units
-                    // and is truncated to int for the bitmap size.
-                    using (var bitmap = new Bitmap((int)SystemParameters.PrimaryScreenWidth, (int)SystemParameters.PrimaryScreenHeight, PixelFormat.Format32bppArgb))
+                    // The bitmap takes the primary screen's size in pixels, whatever the display
+                    // scaling.
+                    using (var bitmap = new Bitmap(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height, PixelFormat.Format32bppArgb))
                     {
                         using (var gr = Graphics.FromImage(bitmap))
                         {
                             // The copy starts at the screen origin and fills the whole bitmap,
                             // which covers only the primary screen.
                             gr.CopyFromScreen(0, 0, 0, 0, bitmap.Size);
+                            IntPtr hBitmap = bitmap.GetHbitmap();
                             if (imgTela.Source == null)
                             {
-                                imgTela.Source = Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                                imgTela.Source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                                 imgTela.Width = CanvasImage.ActualWidth;
                                 imgTela.Height = CanvasImage.ActualHeight;
                             }
                             else if (imgTela2.Source == null)
                             {
-                                imgTela2.Source = Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                                imgTela2.Source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                                 imgTela2.Width = CanvasImage.ActualWidth;
                                 imgTela2.Height = CanvasImage.ActualHeight;
                             }
+                            // The image keeps its own copy of the pixels, so the GDI bitmap is freed.
+                            DeleteObject(hBitmap);
                         }
                     }
                 }
@@ -340,7 +346,7 @@ namespace SyleLix.Utilitarios
             }
             catch (Exception e1)
             {
-                LogSSO.LogRegister(e1, false);
+                LogSSO.LogRegister(e1, true);
             }
         }
 
@@ -438,13 +444,13 @@ namespace SyleLix.Utilitarios
                     double height = e.GetPosition(this.CanvasImage).Y - currentPoint.Y;
                     // A release up and to the left of the start (or at the same point) gives a
                     // default 100 x 50 box at the start point. If just one of the two sizes is
-                    // negative, Size throws, the catch logs it and no rectangle is added.
+                    // negative, the box spans the start and release points.
                     if (height <= 0 && width <= 0)
                     {
                         width = 100;
                         height = 50;
                     }
-                    rect.Size = new Size(width, height);
+                    rect = new Rect(rect.Location, new Vector(width, height));
                     RectangleGeometry myRectGeomentry = new RectangleGeometry();
                     myRectGeomentry.Rect = rect;
 
@@ -546,7 +552,7 @@ namespace SyleLix.Utilitarios
                         width = 100;
                         height = 50;
                     }
-                    rect.Size = new Size(width, height);
+                    rect = new Rect(rect.Location, new Vector(width, height));
                     RectangleGeometry myRectGeomentry = new RectangleGeometry();
                     myRectGeomentry.Rect = rect;
 
@@ -670,11 +676,10 @@ namespace SyleLix.Utilitarios
             {
                 String path = Convert.ToString(Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders", "{374DE290-123F-4565-9164-39C4925E467B}", String.Empty));
                 DirectoryInfo directory = new DirectoryInfo(string.Format("{0}\\Prints", path));
-                FileInfo[] files = directory.GetFiles("*.*");
-                // The file is found again by substring match on the Uid, across all files in
-                // Prints, and the first one in directory order wins. If nothing matches, file is
-                // null and the catch logs it.
-                FileInfo file = files.Where(x => x.Name.Contains(((Canvas)sender).Uid)).FirstOrDefault();
+                FileInfo[] files = directory.GetFiles("*.png");
+                // The file is found again by its name up to the first dot, as getFiles set the
+                // Uid. If nothing matches, file is null and the catch logs it.
+                FileInfo file = files.Where(x => x.Name.Split('.')[0] == ((Canvas)sender).Uid).FirstOrDefault();
                 // PrintName here holds the full file name with its extension, unlike the bare name
                 // ModalSalvar provides for saving.
                 Mapping.Variaveis.PrintName = file.Name;
